@@ -471,13 +471,14 @@ public class GPlayManager : MonoBehaviour {
 			}
 	}
 	/// <summary>
-	/// Unlocks when the saved HighScore covers the price, but the price is not taken off HighScore.
+	/// Unlocks when the saved HighScore covers the price, and takes the price off HighScore.
 	/// checkUnlock is a single flag, so once it is set every level button goes straight to
 	/// PlayGame.
 	/// </summary>
 	public void purchase(){
 		if (coinsToMinus <= PlayerPrefs.GetInt ("HighScore")) {
 			checkUnlock = true;
+			PlayerPrefs.SetInt ("HighScore", PlayerPrefs.GetInt ("HighScore") - coinsToMinus);
 		} else {
 			Debug.Log ("You don't have money!");
 		}
@@ -502,14 +503,11 @@ public class GPlayManager : MonoBehaviour {
 	}
 	public void Resume(){
 		Time.timeScale = 1;
-		// Both branches end with volume 1, so sound always comes back on resume whatever
-		// "sysVolume" holds. Only the "volPause" reset depends on the check.
+		// Sound comes back only for a player who left it on in the main menu ("sysVolume" 1).
 		if (PlayerPrefs.GetInt ("volPause") == 1 && PlayerPrefs.GetInt ("sysVolume") == 1) {
 			AudioListener.volume = 1;
 			PlayerPrefs.SetInt ("volPause", 0);
 		}
-
-		AudioListener.volume = 1;
 	}
 	public void NoBack(){
 		Time.timeScale = 1;
@@ -537,9 +535,7 @@ public class GPlayManager : MonoBehaviour {
 	public void Back1(){
 		
 		SceneManager.LoadScene ("VehicleSelection");
-		// This leaves the next scene with timeScale 0. That scene has to set timeScale back
-		// itself, or it stays frozen.
-		Time.timeScale = 0;
+		Time.timeScale = 1;
 	}
 
 	public void Nos(){
@@ -564,9 +560,8 @@ public class GPlayManager : MonoBehaviour {
 			
 			timeToGo -= Time.deltaTime;
 		}
-		// toGo is taken from timeToGo once in Start and is never updated, so this test gives the
-		// same answer on every step. While true it schedules another stopText call every physics
-		// step.
+		toGo = System.Convert.ToInt32 (timeToGo);
+		// Once the countdown has run out this schedules another stopText call every physics step.
 		if (toGo < 1) {
 			ToGo.text = string.Empty;
 			Invoke ("stopText", 2);

@@ -25,6 +25,14 @@ static class Play
         Engine.LoadScene(name);
     }
 
+    /// <summary>Opens the race scene for a level and runs one frame, so the chosen bike has started.</summary>
+    public static GPlayManager Race(int level, int env = 1, params (string key, int value)[] prefs)
+    {
+        Scene("GamePlay", prefs.Append(("Level", level)).Append(("Env", env)).ToArray());
+        Engine.Frame();
+        return Script<GPlayManager>();
+    }
+
     public static T Script<T>() => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 
     public static GameObject Find(string path) => Scenes.Find(path);
