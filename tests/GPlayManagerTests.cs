@@ -4,7 +4,7 @@ using Xunit;
 
 public class GPlayManagerTests
 {
-    static float Speed(string rival) => Play.Find(rival).GetComponent<SWS.splineMove>().speed;
+    static float Speed(string rival) => Scenes.Find(rival).GetComponent<SWS.splineMove>().speed;
 
     [Fact]
     public void TimeTrialSetUpShowsTheChosenBikeAndTheLevelWord()
@@ -13,7 +13,7 @@ public class GPlayManagerTests
 
         Assert.True(Play.Shown("PlayerCars/2"));
         Assert.False(Play.Shown("PlayerCars/0"));
-        Assert.Same(Play.Find("PlayerCars/2").transform, manager.carsCam.cameraTarget);
+        Assert.Same(Scenes.Find("PlayerCars/2").transform, manager.carsCam.cameraTarget);
         Assert.True(Play.Shown("words/2/0"));
         Assert.Equal(150, manager.timeValue);
         Assert.Equal(1, Play.Pref("Env"));
@@ -34,9 +34,9 @@ public class GPlayManagerTests
 
         Assert.Equal(seconds, manager.timeValue);
         Assert.All(Enumerable.Range(0, 4), i => Assert.Equal(i < rivals, Play.Shown(group + i)));
-        Assert.All(Enumerable.Range(0, rivals), i => Assert.Equal(starts[i].transform.position, Play.Find(group + i).transform.position));
+        Assert.All(Enumerable.Range(0, rivals), i => Assert.Equal(starts[i].transform.position, Scenes.Find(group + i).transform.position));
         var start = env == 1 ? new Vector3() : manager.positiontrack2.transform.position;
-        Assert.Equal(start, Play.Find("PlayerCars/1").transform.position);
+        Assert.Equal(start, Scenes.Find("PlayerCars/1").transform.position);
     }
 
     [Fact]
@@ -44,7 +44,7 @@ public class GPlayManagerTests
     {
         var manager = Play.Race(9);
         // Go holds a label until stopText clears it, 2 s after the countdown's end.
-        Play.Find("Go").GetComponent<UnityEngine.UI.Text>().text = "GO";
+        Scenes.Find("Go").GetComponent<UnityEngine.UI.Text>().text = "GO";
 
         manager.Game();
         Assert.True(Play.Shown("cam2"));

@@ -68,7 +68,7 @@ public class MainMenuTests
     public void LoadingScreenSliderFollowsTheLoadAndFillsAtNinetyPercent()
     {
         Play.Scene("Mainmenu");
-        var slider = Play.Find("slide").GetComponent<Slider>();
+        var slider = Scenes.Find("slide").GetComponent<Slider>();
 
         Menu().loadingScreenExample();
         Engine.Run(0.1f);

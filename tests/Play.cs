@@ -35,11 +35,9 @@ static class Play
 
     public static T Script<T>() => Engine.Objects.Select(o => o.GetComponent<T>()).First(c => c != null);
 
-    public static GameObject Find(string path) => Scenes.Find(path);
+    public static bool Shown(string path) => Scenes.Find(path).activeSelf;
 
-    public static bool Shown(string path) => Find(path).activeSelf;
-
-    public static string Text(string name) => Find(name).GetComponent<Text>().text;
+    public static string Text(string name) => Scenes.Find(name).GetComponent<Text>().text;
 
     public static int Pref(string key) => PlayerPrefs.GetInt(key);
 

@@ -4,7 +4,7 @@ using Xunit;
 
 public class RaceTests
 {
-    static GameObject Bike => Play.Find("PlayerCars/0");
+    static GameObject Bike => Scenes.Find("PlayerCars/0");
 
     static void Ride(float z)
     {
@@ -62,7 +62,7 @@ public class RaceTests
         // The crash handling, outside this project, saves a ragdoll and turns the particles on.
         var ragdoll = new GameObject("ragdoll");
         controller.ragDollSaved = ragdoll;
-        Play.Find("PlayerCars/0/4").SetActive(true);
+        Scenes.Find("PlayerCars/0/4").SetActive(true);
         Engine.Run(1.4f);
         Ride(80);
 
@@ -134,7 +134,7 @@ public class RaceTests
     public void CareerFinishShowsThePlaceAndPaysOnlyTheFirstThree(int ahead, int paid)
     {
         Play.Race(9, prefs: new[] { ("position1", 400), ("position2", 300), ("position3", 200) });
-        foreach (var rival in Enumerable.Range(0, ahead)) Scenes.Enter(Play.Find("opponents/" + rival), "finish");
+        foreach (var rival in Enumerable.Range(0, ahead)) Scenes.Enter(Scenes.Find("opponents/" + rival), "finish");
 
         Scenes.Enter(Bike, "finish");
 
@@ -162,7 +162,7 @@ public class RaceTests
     public void RivalCountsOnceAndAPlayerTaggedOpponentControllerPays()
     {
         Play.Race(6, prefs: ("Reward", 150));
-        var rival = Play.Find("opponents/0");
+        var rival = Scenes.Find("opponents/0");
         Scenes.Enter(rival, "finish");
         Scenes.Enter(rival, "finish");
         Assert.Equal(1, Play.Pref("position"));
