@@ -262,6 +262,7 @@ public class LevelSelection : MonoBehaviour
     {
 
         Time.timeScale = 1;
+        loading.SetActive(false);
         LevelPanel.SetActive(true);
         highScore.text = string.Empty + PlayerPrefs.GetInt("HighScore").ToString();
         PlayerPrefs.SetInt("FreeMode", 0);

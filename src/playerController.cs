@@ -75,8 +75,9 @@ public class playerController : MonoBehaviour
             GPlayManager.gpManager.sounds[2].SetActive(true);
         }            
         
-        // Any saved ragdoll is destroyed before the bike returns to the last saved pose.
-        if (CF2Input.GetKey(KeyCode.R))
+        // Any saved ragdoll is destroyed before the bike returns to the last saved pose. A held
+        // key respawns once; it takes effect again only after the blink ends.
+        if (CF2Input.GetKey(KeyCode.R) && respawning == false)
         {
             bikes.transform.GetChild(PlayerPrefs.GetInt("SelectedCar")).gameObject.transform.GetChild(3).gameObject.transform.GetChild(7).gameObject.SetActive(true); //shadow
             if (ragDollSaved != null)

@@ -68,6 +68,7 @@ public class LevelSelectionTests
         Assert.True(Play.Shown("loading"));
         Engine.Run(2.02f);
         Assert.True(Play.Shown("LevelPanel"));
+        Assert.False(Play.Shown("loading"));
         Assert.Equal(0, Play.Pref("FreeMode"));
     }
 
