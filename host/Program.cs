@@ -30,11 +30,7 @@ while (!Engine.hasQuit && (line = Console.ReadLine()) != null && line.Trim() != 
         {
             case "click": Click(word); break;
             case "wait": Engine.Run(float.Parse(word[1])); break;
-            case "key":
-                Engine.keys.Add(Enum.Parse<KeyCode>(word[1]));
-                Engine.Frame();
-                Engine.keys.Clear();
-                break;
+            case "key": Engine.Press(Enum.Parse<KeyCode>(word[1])); break;
             case "move": found.transform.position = new Vector3(float.Parse(word[2]), float.Parse(word[3]), float.Parse(word[4])); break;
             case "enter": Scenes.Enter(found, word[2]); break;
             case "scene": Engine.LoadScene(word[1]); break;

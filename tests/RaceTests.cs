@@ -37,7 +37,7 @@ public class RaceTests
         Assert.Equal("", Play.Text("wrongWay"));
 
         Ride(30);
-        Press(KeyCode.R);
+        Engine.Press(KeyCode.R);
         Ride(-1);
         Ride(-5);
         Assert.Equal("", Play.Text("wrongWay"));
@@ -52,7 +52,7 @@ public class RaceTests
         Play.Race(1);
         var controller = Bike.GetComponent<playerController>();
         Ride(40);
-        Press(KeyCode.R);
+        Engine.Press(KeyCode.R);
         Assert.Equal(new Vector3(), Bike.transform.position);
 
         Ride(50);
@@ -66,7 +66,7 @@ public class RaceTests
         Engine.Run(1.4f);
         Ride(80);
 
-        Press(KeyCode.R);
+        Engine.Press(KeyCode.R);
         Assert.Equal(new Vector3(0, 0, 50), Bike.transform.position);
         Assert.DoesNotContain(ragdoll, Engine.Objects);
         Assert.False(Play.Shown("PlayerCars/0/1") || Play.Shown("PlayerCars/0/3") || Play.Shown("PlayerCars/0/4"));
@@ -173,12 +173,5 @@ public class RaceTests
         Assert.Equal(150, Play.Pref("HighScore"));
         Assert.Equal(1, Play.Pref("LevelLock2"));
         Assert.True(Play.Shown("rewardPanel"));
-    }
-
-    static void Press(KeyCode key)
-    {
-        Engine.keys.Add(key);
-        Engine.Frame();
-        Engine.keys.Clear();
     }
 }

@@ -60,6 +60,14 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / frameTime); i > 0; i--) Frame();
         }
 
+        /// <summary>Holds a key down for one frame.</summary>
+        public static void Press(KeyCode key)
+        {
+            keys.Add(key);
+            Frame();
+            keys.Clear();
+        }
+
         public static void Frame()
         {
             frame++;
